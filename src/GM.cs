@@ -117,18 +117,16 @@ public class GM : MonoBehaviour
             if (theFoodObject[i].clicked)
             {
 
-                // The GetFood checks compare a scene object against prefabs from theFoodScript. So
-                // the same food can still be picked more than once.
-                if (theFoodObject[i].GetFood() != thePlayerInputList[0] && thePlayerInputList[0] == null)
+                if (theFoodScript[i] != thePlayerInputList[0] && thePlayerInputList[0] == null)
                 {
                     thePlayerInputList[0] = theFoodScript[i];
                     playerPickObject[0] = Instantiate(theFoodObject[i].GetFood(), playerPickPos[0].transform.position, Quaternion.identity);
                     // The break takes at most one new pick per frame. The clicked flag stays true,
-                    // so the next frame can fill the following slot.
+                    // but a food already picked does not fill another slot.
                     break;
 
                 }
-                else if (theFoodObject[i].GetFood() != thePlayerInputList[0] &&
+                else if (theFoodScript[i] != thePlayerInputList[0] &&
                   thePlayerInputList[0] != null && thePlayerInputList[1] == null)
                 {
                     thePlayerInputList[1] = theFoodScript[i];
@@ -136,8 +134,8 @@ public class GM : MonoBehaviour
                     break;
 
                 }
-                else if (theFoodObject[i].GetFood() != thePlayerInputList[0] &&
-                 theFoodObject[i].GetFood() != thePlayerInputList[1] &&
+                else if (theFoodScript[i] != thePlayerInputList[0] &&
+                 theFoodScript[i] != thePlayerInputList[1] &&
                  thePlayerInputList[0] != null && thePlayerInputList[1] != null && thePlayerInputList[2] == null)
                 {
                     thePlayerInputList[2] = theFoodScript[i];
@@ -200,7 +198,7 @@ public class GM : MonoBehaviour
     {
         if (endStage)
         {
-
+            print(coinGained + " coins gained");
         }
     }
 

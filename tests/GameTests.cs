@@ -108,4 +108,59 @@ public class GameTests
         Wait(1);
         Assert.All(Picks(), Assert.Null);
     }
+
+    [Fact]
+    public void RoundComparesPicksSlotBySlotThenClearsThemForANewRequest()
+    {
+        Start(1);
+        StringWriter output = Capture();
+        GameObject[] requested = Round(0, 1, 2);
+        Assert.Equal(requested, Picks());
+        Assert.All((GameObject[])Get(Program.gm, "tickCrossObject"), mark => Assert.Equal("Tick(Clone)", mark.name));
+        Assert.Equal(10, (int)Get(Program.gm, "coinGained"));
+        Assert.Contains("RightAnswer plays", output.ToString());
+        GameObject[] shown = Shown();
+        Wait(6);
+        Assert.All(Picks(), Assert.Null);
+        Assert.All(shown, food => Assert.False(food.activeSelf));
+        Assert.All(Shown(), food => Assert.True(food.activeSelf && !shown.Contains(food)));
+
+        Round(1, 0, 2);
+        Assert.Equal(new[] { "Cross(Clone)", "Cross(Clone)", "Tick(Clone)" },
+            ((GameObject[])Get(Program.gm, "tickCrossObject")).Select(mark => mark.name));
+        Assert.Equal(10, (int)Get(Program.gm, "coinGained"));
+        Assert.Contains("WrongAnswer plays", output.ToString());
+    }
+
+    [Fact]
+    public void SameFoodClickedAgainFillsOneSlotOnly()
+    {
+        Start(1);
+        Wait(6);
+        Program.Press("Apple");
+        Wait(5);
+        Assert.True(Foods()[0].ableToClick);
+        Program.Press("Apple");
+        Wait(1);
+        Assert.Same(((GameObject[])Get(Program.gm, "theFoodScript"))[0], Picks()[0]);
+        Assert.Null(Picks()[1]);
+    }
+
+    [Fact]
+    public void StageEndsAfterItsRounds()
+    {
+        Start(1);
+        StringWriter output = Capture();
+        Round(0, 1, 2);
+        Wait(6);
+        Round(0, 1, 2);
+        Wait(6);
+        Round(0, 1, 2);
+        Assert.Contains("30 coins gained", output.ToString());
+        Wait(12);
+        Assert.All(Shown(), food => Assert.True(food.activeSelf));
+        Program.Press("apple");
+        Wait(1);
+        Assert.All(Picks(), Assert.Null);
+    }
 }
